@@ -20,10 +20,6 @@ namespace BazaarIsMyHome
         /// </summary>
         private static int RandomCapacity = 10;
 
-        /// <summary>
-        /// Read by HitWord, which indexes it directly. It starts empty, and HitWord stays silent
-        /// until entries are added.
-        /// </summary>
         public static List<string> HitLines = new List<string>();
 
         public static bool IsNewtDeath { get; set; }
@@ -294,20 +290,18 @@ namespace BazaarIsMyHome
 
         public static void HitWord()
         {
-            int max = HitLines.Count;
-            // max * RandomCapacity is the range of the roll, and only rolls below max send a line.
-            // When the list is empty the range is 0, Next(0) returns 0, and the check 0 < 0 fails,
-            // so nothing is sent.
-            int highIndex = Random.Next(max * RandomCapacity);
-            if (highIndex < max)
+            if (GetIsCN())
             {
-                Send(HitLines[highIndex]);
+                HitWord_CN();
+            }
+            else
+            {
+                HitWord_EN();
             }
         }
 
         /// <summary>
-        /// Uses the same one-in-RandomCapacity roll as HitWord, but draws from the fixed Chinese
-        /// array.
+        /// About one hit in RandomCapacity gets a line, drawn from the fixed Chinese array.
         /// </summary>
         private static void HitWord_CN()
         {

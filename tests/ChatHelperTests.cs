@@ -37,6 +37,27 @@ namespace BazaarIsMyHome.Tests
         }
 
         [Fact]
+        public void AboutOneHitInTenGetsAHitLineOfTheLanguage()
+        {
+            for (int hit = 0; hit < 500; hit++)
+            {
+                ChatHelper.HitWord();
+            }
+
+            Assert.InRange(Chat.Log.Count, 1, 499);
+            Assert.All(Chat.Log, line => Assert.Matches("^<style=cWorldEvent>纽特：[ -~]+</style>$", line));
+
+            Chat.Log.Clear();
+            Language.currentLanguageName = "zh-CN";
+            for (int hit = 0; hit < 500 && Chat.Log.Count == 0; hit++)
+            {
+                ChatHelper.HitWord();
+            }
+
+            Assert.Matches("^<style=cWorldEvent>纽特：[^ -~]+</style>$", Assert.Single(Chat.Log));
+        }
+
+        [Fact]
         public void ThanksNameThePlayerAndTheGift()
         {
             ChatHelper.ThanksTip(User, Body);
