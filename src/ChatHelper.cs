@@ -6,9 +6,8 @@ using System.Collections.Generic;
 namespace BazaarIsMyHome
 {
     /// <summary>
-    /// Posts the shopkeeper's chat lines to every player. Lines built at call time carry a ghost
-    /// tag once IsNewtDeath is set. The static line arrays below carry the tag that applied when
-    /// the type was first used.
+    /// Posts the shopkeeper's chat lines to every player. Every line is built when it is sent, so
+    /// it carries a ghost tag once IsNewtDeath is set.
     /// </summary>
     class ChatHelper
     {
@@ -33,11 +32,10 @@ namespace BazaarIsMyHome
 
 
         /// <summary>
-        /// These strings are concatenated once, during static initialization. SetDeathState runs
-        /// then, with IsNewtDeath still at its default false, so these entries get an empty tag.
-        /// Setting IsNewtDeath later does not change them.
+        /// These strings are built each time the array is read, so SetDeathState gives the tag
+        /// that applies then.
         /// </summary>
-        private static string[] WelcomeWords_CN = new string[]
+        private static string[] WelcomeWords_CN => new string[]
         {
             "<style=cWorldEvent>纽特"+SetDeathState()+"：走开，我有傻逼恐惧症！</style>",
             "<style=cWorldEvent>纽特" + SetDeathState()+"：滚，傻！逼！</style>",
@@ -45,7 +43,7 @@ namespace BazaarIsMyHome
             "<style=cWorldEvent>纽特" + SetDeathState()+"：想知道我怎么死的吗？就是你们干的。</style>"
         };
 
-        private static string[] WelcomeWords_EN = new string[]
+        private static string[] WelcomeWords_EN => new string[]
         {
             "<style=cWorldEvent>纽特" + SetDeathState()+"：FALURE！</style>",
             "<style=cWorldEvent>纽特" + SetDeathState()+"：GET! OUT! OF! HERE！</style>",
@@ -60,7 +58,7 @@ namespace BazaarIsMyHome
 
         };
 
-        private static string[] HitWords_CN = new string[]
+        private static string[] HitWords_CN => new string[]
         {
             "<style=cWorldEvent>纽特"+SetDeathState()+"：别打我。</style>",
             "<style=cWorldEvent>纽特"+SetDeathState()+"：请不要打我。</style>",
@@ -75,7 +73,7 @@ namespace BazaarIsMyHome
             "<style=cWorldEvent>纽特"+SetDeathState()+"：你会付出代价的！</style>"
         };
 
-        private static string[] HitWords_EN = new string[]
+        private static string[] HitWords_EN => new string[]
         {
             "<style=cWorldEvent>纽特"+SetDeathState()+"：Hey!</style>" ,
             "<style=cWorldEvent>纽特"+SetDeathState()+"：Watch out!</style>" ,

@@ -37,6 +37,21 @@ namespace BazaarIsMyHome.Tests
         }
 
         [Fact]
+        public void GreetingAfterDeathCarriesTheGhostTagOfTheLanguage()
+        {
+            ChatHelper.IsNewtDeath = true;
+            ChatHelper.WelcomeWord();
+            Language.currentLanguageName = "zh-CN";
+            ChatHelper.WelcomeWord();
+            ChatHelper.IsNewtDeath = false;
+            ChatHelper.WelcomeWord();
+
+            Assert.StartsWith("<style=cWorldEvent>纽特(Ghost)：", Chat.Log[0]);
+            Assert.StartsWith("<style=cWorldEvent>纽特(灵魂)：", Chat.Log[1]);
+            Assert.Equal("<style=cWorldEvent><size=24px>纽特：欢迎光临，好又多月店！</size></style>", Chat.Log[2]);
+        }
+
+        [Fact]
         public void AboutOneHitInTenGetsAHitLineOfTheLanguage()
         {
             for (int hit = 0; hit < 500; hit++)
