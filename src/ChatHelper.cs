@@ -32,23 +32,23 @@ namespace BazaarIsMyHome
 
 
         /// <summary>
-        /// These strings are built each time the array is read, so SetDeathState gives the tag
+        /// These strings are built each time the array is read, so GetGhostTag gives the tag
         /// that applies then.
         /// </summary>
         private static string[] WelcomeWords_CN => new string[]
         {
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：走开，我有傻逼恐惧症！</style>",
-            "<style=cWorldEvent>纽特" + SetDeathState()+"：滚，傻！逼！</style>",
-            "<style=cWorldEvent>纽特" + SetDeathState()+"：废物，你不配来这里。</style>",
-            "<style=cWorldEvent>纽特" + SetDeathState()+"：想知道我怎么死的吗？就是你们干的。</style>"
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：走开，我有傻逼恐惧症！</style>",
+            "<style=cWorldEvent>纽特" + GetGhostTag()+"：滚，傻！逼！</style>",
+            "<style=cWorldEvent>纽特" + GetGhostTag()+"：废物，你不配来这里。</style>",
+            "<style=cWorldEvent>纽特" + GetGhostTag()+"：想知道我怎么死的吗？就是你们干的。</style>"
         };
 
         private static string[] WelcomeWords_EN => new string[]
         {
-            "<style=cWorldEvent>纽特" + SetDeathState()+"：FALURE！</style>",
-            "<style=cWorldEvent>纽特" + SetDeathState()+"：GET! OUT! OF! HERE！</style>",
-            "<style=cWorldEvent>纽特" + SetDeathState()+"：How dare you come here?</style>",
-            "<style=cWorldEvent>纽特" + SetDeathState()+"：How dare you show up here?</style>"
+            "<style=cWorldEvent>纽特" + GetGhostTag()+"：FALURE！</style>",
+            "<style=cWorldEvent>纽特" + GetGhostTag()+"：GET! OUT! OF! HERE！</style>",
+            "<style=cWorldEvent>纽特" + GetGhostTag()+"：How dare you come here?</style>",
+            "<style=cWorldEvent>纽特" + GetGhostTag()+"：How dare you show up here?</style>"
         };
 
         private static string[] ThankTipWords_CN = { };
@@ -60,28 +60,28 @@ namespace BazaarIsMyHome
 
         private static string[] HitWords_CN => new string[]
         {
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：别打我。</style>",
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：请不要打我。</style>",
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：劝你不要太吊。</style>" ,
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：你打到我了。</style>" ,
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：注意你的手。</style>" ,
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：我告诉你啊，你会后悔的。</style>",
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：你会后悔的。</style>" ,
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：嘿！</style>" ,
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：你想干什么！</style>",
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：我如果死了，你也不想着活！</style>",
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：你会付出代价的！</style>"
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：别打我。</style>",
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：请不要打我。</style>",
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：劝你不要太吊。</style>" ,
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：你打到我了。</style>" ,
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：注意你的手。</style>" ,
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：我告诉你啊，你会后悔的。</style>",
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：你会后悔的。</style>" ,
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：嘿！</style>" ,
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：你想干什么！</style>",
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：我如果死了，你也不想着活！</style>",
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：你会付出代价的！</style>"
         };
 
         private static string[] HitWords_EN => new string[]
         {
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：Hey!</style>" ,
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：Watch out!</style>" ,
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：I don't have any change for you.</style>" ,
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：Enough.</style>" ,
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：You will pay for what you did.</style>" ,
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：??????</style>" ,
-            "<style=cWorldEvent>纽特"+SetDeathState()+"：Fine.</style>"
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：Hey!</style>" ,
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：Watch out!</style>" ,
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：I don't have any change for you.</style>" ,
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：Enough.</style>" ,
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：You will pay for what you did.</style>" ,
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：??????</style>" ,
+            "<style=cWorldEvent>纽特"+GetGhostTag()+"：Fine.</style>"
         };
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace BazaarIsMyHome
 
         /// <summary>
         /// Thanks a player for a tip that carries no specific reward. The display name goes in
-        /// brackets, followed by the user name. SetDeathState adds "(灵魂)" or "(Ghost)" after the
+        /// brackets, followed by the user name. GetGhostTag adds "(灵魂)" or "(Ghost)" after the
         /// speaker name once IsNewtDeath is true.
         /// </summary>
         public static void ThanksTip(NetworkUser networkUser, CharacterBody characterBody)
@@ -112,22 +112,22 @@ namespace BazaarIsMyHome
             {
                 if (IsNewtDeath)
                 {
-                    Send("<style=cWorldEvent>纽特" + SetDeathState() + "：谢您嘞，好人一生大富大贵！[" + characterBody.GetDisplayName() + "]" + networkUser.userName + "</style>");
+                    Send("<style=cWorldEvent>纽特" + GetGhostTag() + "：谢您嘞，好人一生大富大贵！[" + characterBody.GetDisplayName() + "]" + networkUser.userName + "</style>");
                 }
                 else
                 {
-                    Send("<style=cWorldEvent>纽特" + SetDeathState() + "：谢您嘞，好人一生大富大贵！[" + characterBody.GetDisplayName() + "]" + networkUser.userName + "</style>");
+                    Send("<style=cWorldEvent>纽特" + GetGhostTag() + "：谢您嘞，好人一生大富大贵！[" + characterBody.GetDisplayName() + "]" + networkUser.userName + "</style>");
                 }
             }
             else
             {
                 if (IsNewtDeath)
                 {
-                    Send("<style=cWorldEvent>Newt" + SetDeathState() + ": Thanks for your tip [" + characterBody.GetDisplayName() + "]" + networkUser.userName + "</style> .");
+                    Send("<style=cWorldEvent>Newt" + GetGhostTag() + ": Thanks for your tip [" + characterBody.GetDisplayName() + "]" + networkUser.userName + "</style> .");
                 }
                 else
                 {
-                    Send("<style=cWorldEvent>Newt" + SetDeathState() + ": Thanks for your tip [" + characterBody.GetDisplayName() + "]" + networkUser.userName + "</style> .");
+                    Send("<style=cWorldEvent>Newt" + GetGhostTag() + ": Thanks for your tip [" + characterBody.GetDisplayName() + "]" + networkUser.userName + "</style> .");
                 }
 
             }
@@ -144,22 +144,22 @@ namespace BazaarIsMyHome
             {
                 if (IsNewtDeath)
                 {
-                    Send("<style=cWorldEvent>纽特" + SetDeathState() + "：谢您嘞老铁[" + characterBody.GetDisplayName() + "]" + networkUser.userName + "，送你<style=cIsHealth>" + Language.GetString(equipmentDef.nameToken) + "</style></style>");
+                    Send("<style=cWorldEvent>纽特" + GetGhostTag() + "：谢您嘞老铁[" + characterBody.GetDisplayName() + "]" + networkUser.userName + "，送你<style=cIsHealth>" + Language.GetString(equipmentDef.nameToken) + "</style></style>");
                 }
                 else
                 {
-                    Send("<style=cWorldEvent>纽特" + SetDeathState() + "：谢您嘞老铁[" + characterBody.GetDisplayName() + "]" + networkUser.userName + "，送你<style=cIsHealth>" + Language.GetString(equipmentDef.nameToken) + "</style></style>");
+                    Send("<style=cWorldEvent>纽特" + GetGhostTag() + "：谢您嘞老铁[" + characterBody.GetDisplayName() + "]" + networkUser.userName + "，送你<style=cIsHealth>" + Language.GetString(equipmentDef.nameToken) + "</style></style>");
                 }
             }
             else
             {
                 if (IsNewtDeath)
                 {
-                    Send("<style=cWorldEvent>Newt" + SetDeathState() + ": So much thanks [" + characterBody.GetDisplayName() + "]" + networkUser.userName + "! Here's something for you <style=cIsHealth>" + Language.GetString(equipmentDef.nameToken) + "</style></style>");
+                    Send("<style=cWorldEvent>Newt" + GetGhostTag() + ": So much thanks [" + characterBody.GetDisplayName() + "]" + networkUser.userName + "! Here's something for you <style=cIsHealth>" + Language.GetString(equipmentDef.nameToken) + "</style></style>");
                 }
                 else
                 {
-                    Send("<style=cWorldEvent>Newt" + SetDeathState() + ": So much thanks [" + characterBody.GetDisplayName() + "]" + networkUser.userName + "! Here's something for you <style=cIsHealth>" + Language.GetString(equipmentDef.nameToken) + "</style></style>");
+                    Send("<style=cWorldEvent>Newt" + GetGhostTag() + ": So much thanks [" + characterBody.GetDisplayName() + "]" + networkUser.userName + "! Here's something for you <style=cIsHealth>" + Language.GetString(equipmentDef.nameToken) + "</style></style>");
                 }
             }
         }
@@ -173,22 +173,22 @@ namespace BazaarIsMyHome
             {
                 if (IsNewtDeath)
                 {
-                    Send("<style=cWorldEvent>纽特" + SetDeathState() + "：谢您嘞老铁[" + characterBody.GetDisplayName() + "]" + networkUser.userName + "，小小心意送你<style=cIsHealth>" + Language.GetString(pickupDef.nameToken) + "</style></style>");
+                    Send("<style=cWorldEvent>纽特" + GetGhostTag() + "：谢您嘞老铁[" + characterBody.GetDisplayName() + "]" + networkUser.userName + "，小小心意送你<style=cIsHealth>" + Language.GetString(pickupDef.nameToken) + "</style></style>");
                 }
                 else
                 {
-                    Send("<style=cWorldEvent>纽特" + SetDeathState() + "：谢您嘞老铁[" + characterBody.GetDisplayName() + "]" + networkUser.userName + "，小小心意送你<style=cIsHealth>" + Language.GetString(pickupDef.nameToken) + "</style></style>");
+                    Send("<style=cWorldEvent>纽特" + GetGhostTag() + "：谢您嘞老铁[" + characterBody.GetDisplayName() + "]" + networkUser.userName + "，小小心意送你<style=cIsHealth>" + Language.GetString(pickupDef.nameToken) + "</style></style>");
                 }
             }
             else
             {
                 if (IsNewtDeath)
                 {
-                    Send("<style=cWorldEvent>Newt" + SetDeathState() + ": Thanks buddy! [" + characterBody.GetDisplayName() + "]" + networkUser.userName + ", you might want to use this <style=cIsHealth>" + Language.GetString(pickupDef.nameToken) + "</style></style>");
+                    Send("<style=cWorldEvent>Newt" + GetGhostTag() + ": Thanks buddy! [" + characterBody.GetDisplayName() + "]" + networkUser.userName + ", you might want to use this <style=cIsHealth>" + Language.GetString(pickupDef.nameToken) + "</style></style>");
                 }
                 else
                 {
-                    Send("<style=cWorldEvent>Newt" + SetDeathState() + ": Thanks buddy! [" + characterBody.GetDisplayName() + "]" + networkUser.userName + ", you might want to use this <style=cIsHealth>" + Language.GetString(pickupDef.nameToken) + "</style></style>");
+                    Send("<style=cWorldEvent>Newt" + GetGhostTag() + ": Thanks buddy! [" + characterBody.GetDisplayName() + "]" + networkUser.userName + ", you might want to use this <style=cIsHealth>" + Language.GetString(pickupDef.nameToken) + "</style></style>");
                 }
             }
         }
@@ -205,22 +205,22 @@ namespace BazaarIsMyHome
                 {
                     // Format slots: {0} is the death tag, {1} the body's display name, {2} the
                     // user name, {3} the localized item name, and {4} the count.
-                    Send(string.Format("<style=cWorldEvent>纽特{0}：谢您嘞老铁[{1}]{2}，送你特别礼物<style=cIsHealth>{3} x {4}</style></style>", SetDeathState(), characterBody.GetDisplayName(), networkUser.userName, Language.GetString(itemDef.nameToken), count));
+                    Send(string.Format("<style=cWorldEvent>纽特{0}：谢您嘞老铁[{1}]{2}，送你特别礼物<style=cIsHealth>{3} x {4}</style></style>", GetGhostTag(), characterBody.GetDisplayName(), networkUser.userName, Language.GetString(itemDef.nameToken), count));
                 }
                 else
                 {
-                    Send(string.Format("<style=cWorldEvent>纽特{0}：谢您嘞老铁[{1}]{2}，送你特别礼物<style=cIsHealth>{3} x {4}</style></style>", SetDeathState(), characterBody.GetDisplayName(), networkUser.userName, Language.GetString(itemDef.nameToken), count));
+                    Send(string.Format("<style=cWorldEvent>纽特{0}：谢您嘞老铁[{1}]{2}，送你特别礼物<style=cIsHealth>{3} x {4}</style></style>", GetGhostTag(), characterBody.GetDisplayName(), networkUser.userName, Language.GetString(itemDef.nameToken), count));
                 }
             }
             else
             {
                 if (IsNewtDeath)
                 {
-                    Send(string.Format("<style=cWorldEvent>Newt{0}: Goddess bless you [{1}]{2}, something special for you <style=cIsHealth>{3} x {4}</style></style>", SetDeathState(), characterBody.GetDisplayName(), networkUser.userName, Language.GetString(itemDef.nameToken), count));
+                    Send(string.Format("<style=cWorldEvent>Newt{0}: Goddess bless you [{1}]{2}, something special for you <style=cIsHealth>{3} x {4}</style></style>", GetGhostTag(), characterBody.GetDisplayName(), networkUser.userName, Language.GetString(itemDef.nameToken), count));
                 }
                 else
                 {
-                    Send(string.Format("<style=cWorldEvent>Newt{0}: Goddess bless you [{1}]{2}, something special for you <style=cIsHealth>{3} x {4}</style></style>", SetDeathState(), characterBody.GetDisplayName(), networkUser.userName, Language.GetString(itemDef.nameToken), count));
+                    Send(string.Format("<style=cWorldEvent>Newt{0}: Goddess bless you [{1}]{2}, something special for you <style=cIsHealth>{3} x {4}</style></style>", GetGhostTag(), characterBody.GetDisplayName(), networkUser.userName, Language.GetString(itemDef.nameToken), count));
                 }
             }
         }
@@ -256,7 +256,7 @@ namespace BazaarIsMyHome
                 }
                 else
                 {
-                    Send("<style=cWorldEvent><size=24px>纽特" + SetDeathState() + "：欢迎光临，好又多月店！</size></style>");
+                    Send("<style=cWorldEvent><size=24px>纽特" + GetGhostTag() + "：欢迎光临，好又多月店！</size></style>");
                 }
             }
             else
@@ -267,7 +267,7 @@ namespace BazaarIsMyHome
                 }
                 else
                 {
-                    Send("<style=cWorldEvent><size=24px>Newt" + SetDeathState() + ": Welcome to my home stranger.</size></style>");
+                    Send("<style=cWorldEvent><size=24px>Newt" + GetGhostTag() + ": Welcome to my home stranger.</size></style>");
                 }
             }
         }
@@ -325,7 +325,7 @@ namespace BazaarIsMyHome
         /// Returns the tag placed after the speaker name. It is empty while alive, so live messages
         /// read "Newt: ...".
         /// </summary>
-        private static string SetDeathState()
+        private static string GetGhostTag()
         {
             if (GetIsCN())
                 return IsNewtDeath ? "(灵魂)" : "";
