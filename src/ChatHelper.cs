@@ -276,14 +276,14 @@ namespace BazaarIsMyHome
         {
             // Random.Next(n) returns 0..n-1, so any entry of the array can be chosen and the index
             // never runs past the end.
-            int highIndex = Random.Next(WelcomeWords_CN.Length);
-            Send(WelcomeWords_CN[highIndex]);
+            int index = Random.Next(WelcomeWords_CN.Length);
+            Send(WelcomeWords_CN[index]);
         }
 
         private static void WelcomWord_NewtDeath_EN()
         {
-            int highIndex = Random.Next(WelcomeWords_EN.Length);
-            Send(WelcomeWords_EN[highIndex]);
+            int index = Random.Next(WelcomeWords_EN.Length);
+            Send(WelcomeWords_EN[index]);
         }
 
         public static void HitWord()
@@ -304,20 +304,20 @@ namespace BazaarIsMyHome
         private static void HitWord_CN()
         {
             int max = HitWords_CN.Length;
-            int highIndex = Random.Next(max * RandomCapacity);
-            if (highIndex < max)
+            int index = Random.Next(max * RandomCapacity);
+            if (index < max)
             {
-                Send(HitWords_CN[highIndex]);
+                Send(HitWords_CN[index]);
             }
         }
 
         private static void HitWord_EN()
         {
             int max = HitWords_EN.Length;
-            int highIndex = Random.Next(max * RandomCapacity);
-            if (highIndex < max)
+            int index = Random.Next(max * RandomCapacity);
+            if (index < max)
             {
-                Send(HitWords_EN[highIndex]);
+                Send(HitWords_EN[index]);
             }
         }
 
